@@ -1,0 +1,6 @@
+using UnityEngine;
+ 
+public class FPSDisplay : MonoBehaviour
+{
+    float deltaTime = 0.0f;
+}
