@@ -12,7 +12,7 @@ public class DoorOpener : MonoBehaviour
 
     private void OnEnable()
     {
-        Button.transform.position = new Vector3(transform.position.x, 0, transform.position.y);
+        Button.transform.position = new Vector3(transform.position.x, 0, transform.position.z);
     }
 
     public void OnTriggerEnter(Collider other)

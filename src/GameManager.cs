@@ -32,6 +32,8 @@ public class GameManager : MonoBehaviour {
 
     public void Update()
     {
+        LevelStats.MetersRun = (int)Player.transform.position.x;
+
         // Each event fires at most once, because its listeners are removed straight after
         // invoking.
         if (LevelStats.MetersRun > LevelStats.HighScore) {

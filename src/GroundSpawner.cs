@@ -19,7 +19,7 @@ public class GroundSpawner : RangeSpawner
         }
         else
         {
-            currentPrefab = Prefabs[Random.Range(0, Prefabs.Count - 1)];
+            currentPrefab = Prefabs[Random.Range(0, Prefabs.Count)];
         }
 
         var instance = PoolManager.SpawnObject(currentPrefab,

@@ -57,7 +57,7 @@ public class Pickup : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         LevelStats.AddPoints();
-        ParticleSpawner.SpawnParticleSystem(gameObject.transform.position);
+        StartCoroutine(ParticleSpawner.SpawnParticleSystem(gameObject.transform.position));
         _pickupState = new WaitForEffectsState();
         SpriteRenderer.enabled = false;
         PickupAudioSource.Play();

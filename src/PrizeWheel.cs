@@ -105,9 +105,8 @@ public class PrizeWheel : MonoBehaviour
                 .Select(x => x.gameObject).ToArray();
 
             Items.Clear();
-            // Integer division: 360 over 7 children gives 51 degrees, leaving a gap; no children
-            // would divide by zero.
-            var division = 360/childObject.Length;
+            // Spaced evenly: 360 over 7 children gives 51.43 degrees each.
+            var division = 360f/childObject.Length;
             var prevAngle = 0f;
             foreach (var item in childObject)
             {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Spine.Unity;
 using Spine.Unity.Examples;
 using Spine.Unity.Modules;
 

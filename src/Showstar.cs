@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -40,6 +41,7 @@ public class Showstar : MonoBehaviour
         yield return waitObject;
         TextComponent.enabled = true;
         var nowItem = _rotorMenu.MenuItems.Current;
+        SetLevelInfoFromStats(FindLevel(nowItem));
     }
 
     private void HideStars(object sender, System.EventArgs e)
@@ -50,6 +52,15 @@ public class Showstar : MonoBehaviour
 
     private void ShowStars(object sender, System.EventArgs eventArgs)
     {
+        SetLevelInfoFromStats(FindLevel(_rotorMenu.MenuItems.Current));
+    }
+
+    /// <summary>
+    /// The level of a menu item is the stats asset that carries the item's name.
+    /// </summary>
+    private LevelStats FindLevel(Transform menuItem)
+    {
+        return LevelStatsCollection.LevelStats.FirstOrDefault(x => x.name == menuItem.name);
     }
 
 

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class AudioEvent : ScriptableObject
+{
+    public abstract void Play();
+}

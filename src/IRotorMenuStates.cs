@@ -1,0 +1,7 @@
+/// <summary>
+/// A state of the rotor menu; each update returns the state for the next.
+/// </summary>
+public interface IRotorMenuStates
+{
+    IRotorMenuStates Handle(RotorMenu context);
+}
