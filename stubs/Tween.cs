@@ -48,7 +48,7 @@ namespace DigitalRuby.Tween
     internal class TweenDriver : MonoBehaviour
     {
         static TweenDriver _instance;
-        readonly List<(GameObject owner, object key, object tween, Func<bool> step)> _tweens = new List<(GameObject, object, object, Func<bool>)>();
+        readonly List<(GameObject owner, object key, Func<bool> step)> _tweens = new List<(GameObject, object, Func<bool>)>();
 
         internal static Tween<T> Add<T>(Tween<T> tween, Func<Tween<T>, bool> step)
         {
@@ -59,7 +59,7 @@ namespace DigitalRuby.Tween
                 _instance = go.AddComponent<TweenDriver>();
             }
             _instance._tweens.RemoveAll(t => t.owner == tween.Owner && Equals(t.key, tween.Key));
-            _instance._tweens.Add((tween.Owner, tween.Key, tween, () => step(tween)));
+            _instance._tweens.Add((tween.Owner, tween.Key, () => step(tween)));
             return tween;
         }
 

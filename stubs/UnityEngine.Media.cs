@@ -83,9 +83,9 @@ namespace UnityEngine
             get => _enabled;
             set
             {
-                if (_enabled != value && !Engine.Quiet(gameObject))
+                if (_enabled != value)
                 {
-                    Engine.Log($"{GetType().Name} of {name} {(value ? "shown" : "hidden")}");
+                    Engine.Log(gameObject, $"{GetType().Name} of {name} {(value ? "shown" : "hidden")}");
                 }
                 _enabled = value;
             }

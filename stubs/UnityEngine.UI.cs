@@ -14,9 +14,9 @@ namespace UnityEngine.UI
             get => _text;
             set
             {
-                if (_text != value && !Engine.Quiet(gameObject))
+                if (_text != value)
                 {
-                    Engine.Log($"text of {name}: {value}");
+                    Engine.Log(gameObject, $"text of {name}: {value}");
                 }
                 _text = value;
             }
@@ -27,10 +27,7 @@ namespace UnityEngine.UI
             get => _color;
             set
             {
-                if (!Engine.Quiet(gameObject))
-                {
-                    Engine.Log($"text of {name} coloured {value}");
-                }
+                Engine.Log(gameObject, $"text of {name} coloured {value}");
                 _color = value;
             }
         }
@@ -49,9 +46,9 @@ namespace UnityEngine.UI
             get => _interactable;
             set
             {
-                if (_interactable != value && !Engine.Quiet(gameObject))
+                if (_interactable != value)
                 {
-                    Engine.Log($"button {name} {(value ? "enabled" : "disabled")}");
+                    Engine.Log(gameObject, $"button {name} {(value ? "enabled" : "disabled")}");
                 }
                 _interactable = value;
             }
