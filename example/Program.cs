@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,15 +14,17 @@ public static class Program
     public static void Main(string[] args)
     {
         var seconds = args.Length > 1 ? Number(args[1]) : 10f;
-        Run(args.Length > 0 ? args[0] : null, seconds, Console.IsInputRedirected ? Console.In.ReadToEnd() : "");
+        Run(args.Length > 0 ? args[0] : null, seconds, Console.IsInputRedirected ? Console.In.ReadToEnd() : "", true);
     }
 
     /// <summary>
     /// Runs the scene (the first in build order when none is named) for the given seconds at 60
-    /// frames a second, until the game quits.
+    /// frames a second, until the game quits. In real time, as the engine runs, frame N starts no
+    /// earlier than N/60 s after the start; otherwise the frames run back to back.
     /// </summary>
-    public static void Run(string scene, float seconds, string input)
+    public static void Run(string scene, float seconds, string input, bool realTime = false)
     {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
         Scenes.Start(scene);
         var lines = input.Split('\n').Select(l => l.Trim().Split(' ', 3)).Where(w => w.Length > 1 && !w[0].StartsWith("#"))
             .OrderBy(w => Number(w[0])).ToList();
@@ -33,6 +36,10 @@ public static class Program
             for (; lines.Count > 0 && Number(lines[0][0]) <= frame * Time.FrameStep + 1e-4f; lines.RemoveAt(0))
             {
                 Apply(lines[0][1], lines[0].Length > 2 ? lines[0][2] : "", taps);
+            }
+            while (realTime && clock.Elapsed.TotalSeconds < frame * Time.FrameStep)
+            {
+                Thread.Sleep(1);
             }
             Engine.Frame();
         }

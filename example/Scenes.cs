@@ -542,7 +542,7 @@ public static class Scenes
         var palette = Obj("Palette", new Vector3(0, -3, 0));
         for (var i = 0; i < 3; i++)
         {
-            Card("Swatch " + (i + 1), new Vector3(-2 + 2 * i, 0, 0), palette.transform, "Untagged", "Red", "Green", "Blue");
+            Card("Swatch " + (i + 1), new Vector3(-2 + 2 * i, 0, 0), palette.transform, "Untagged", "Red", "Green", "Blue").ToggleSpeed = 3f;
         }
         palette.Add<PaletteScript>();
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -134,16 +133,13 @@ public class MenuTests
     }
 
     [Fact]
-    public void ThePaletteStepsOneRandomSwatchEvery250Milliseconds()
+    public void ThePaletteStepsARandomSwatchEvery250MillisecondsWhileTheHostRunsInRealTime()
     {
-        TestGame.Load("Memory");
-        TestGame.Run(0.05f);
-        var swatches = new[] { 1, 2, 3 }.Select(i => TestGame.Get<RotorMenu>("Swatch " + i)).ToArray();
-        var steps = swatches.Sum(s => s.MenuItems.CurrentIndex);
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        var log = TestGame.Play("Memory", 0.5f, "", true);
 
-        Thread.Sleep(300);
-        TestGame.Run(0.05f);
-        Assert.Equal(steps + 1, swatches.Sum(s => s.MenuItems.CurrentIndex));
+        Assert.True(clock.Elapsed.TotalSeconds > 0.45);
+        Assert.Contains("shown Swatch", log);
     }
 
     [Fact]

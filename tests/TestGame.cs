@@ -24,11 +24,11 @@ public static class TestGame
     /// <summary>
     /// Runs the game through the example's host with timed input lines and returns its log.
     /// </summary>
-    public static string Play(string scene, float seconds, string input = "")
+    public static string Play(string scene, float seconds, string input = "", bool realTime = false)
     {
         Log = new StringWriter();
         Engine.Out = Log;
-        Program.Run(scene, seconds, input);
+        Program.Run(scene, seconds, input, realTime);
         return Log.ToString();
     }
 
