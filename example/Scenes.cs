@@ -85,10 +85,11 @@ public static class Scenes
         Mixer.Groups.AddRange(new[] { "Master", "Music", "SFX", "Reward pickup" }.Select(n => new AudioMixerGroup { name = n }));
 
         var burst = Particles("Sparkle Burst", Engine.Asset("Sparkle Burst").transform, 0.5f);
+        burst.playOnAwake = true;
         Sparkles = Asset<SpawnParticle>("Sparkles");
         Sparkles.ParticleSystem = burst;
         StarCountEvent = Asset<SimpleAudioEvent>("Star Count");
-        StarCountEvent.clips = new[] { Clip("count", 0.3f) };
+        StarCountEvent.clips = new[] { Clip("count", 0.3f), Clip("count high", 0.3f) };
         StarCountEvent.volume = new RangedFloat { minValue = 0.8f, maxValue = 1f };
         StarCountEvent.pitch = new RangedFloat { minValue = 0.9f, maxValue = 1.1f };
         AudioSpawner = Asset<AudioEventSpawner>("Audio Spawner");
@@ -113,6 +114,7 @@ public static class Scenes
         {
             k.ExplosionParticleSystem = Particles("Explosion", kegPrefab.transform, 1f);
             k.FuseParticleSystem = Particles("Fuse", kegPrefab.transform, 30f);
+            k.FuseParticleSystem.playOnAwake = true;
         });
         var keg = Obstacle("Powder Keg", kegPrefab);
         Obstacles = Spawner<ObstacleSpawner>("Obstacle Spawner", 40, 20, 0, 0);

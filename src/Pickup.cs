@@ -56,6 +56,7 @@ public class Pickup : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
+        if (_pickupState is WaitForEffectsState) return;
         LevelStats.AddPoints();
         StartCoroutine(ParticleSpawner.SpawnParticleSystem(gameObject.transform.position));
         _pickupState = new WaitForEffectsState();

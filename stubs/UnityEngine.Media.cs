@@ -143,10 +143,22 @@ namespace UnityEngine
 
         float _end = -1f;
         int _lastEmitFrame = -2;
+        bool _live;
         public MainModule main = new MainModule { duration = 1f };
         public int maxParticles = 1000;
+        public bool playOnAwake;
         public int particleCount { get; private set; }
         public bool isPlaying => Time.time < _end;
+
+        /// <summary>
+        /// Plays each time the object becomes active in a running scene, if playOnAwake is set.
+        /// </summary>
+        internal void Wake()
+        {
+            var live = !Engine.Loading && !gameObject.IsAsset && gameObject.activeInHierarchy;
+            if (live && !_live && playOnAwake) Play();
+            _live = live;
+        }
 
         public void Play()
         {

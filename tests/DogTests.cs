@@ -93,6 +93,7 @@ public class DogTests
         var keg = Engine.Find("Powder Keg(Clone)");
         Assert.False(keg.GetComponent<MeshRenderer>().enabled || keg.GetComponent<BoxCollider>().enabled);
         Assert.True(keg.GetComponent<PowderKeg>().ExplosionParticleSystem.isPlaying);
+        Assert.Contains("particles Fuse stop", TestGame.Log.ToString());
         Assert.Contains("sound explosion", TestGame.Log.ToString());
         Assert.Equal(60f, Dog.GetComponent<SkeletonRagdoll>().RootRigidbody.velocity.x, 1);
     }
@@ -108,11 +109,13 @@ public class DogTests
         Assert.Equal(1, Scenes.Stats.TotalNumberOfStars);
         Assert.Equal("1", TestGame.Get<Text>("Star Counter").text);
         Assert.False(star.GetComponent<SpriteRenderer>().enabled);
-        Assert.True(Engine.Find("Sparkle Burst(Clone)") != null);
+        Assert.Contains("particles Sparkle Burst(Clone) play", TestGame.Log.ToString());
         Assert.False(star.GetComponent<AudioSource>().isPlaying);
         Assert.True(star.activeSelf);
 
+        star.transform.position = Dog.transform.position + new Vector3(1, 0, 0);
         TestGame.Run(0.3f);
+        Assert.Equal(1, Scenes.Stats.TotalNumberOfStars);
         Assert.False(star.activeSelf);
         PoolManager.ReleaseObject(star);
         Assert.Same(star, PoolManager.SpawnObject(Scenes.Stars.Reward));
@@ -126,7 +129,7 @@ public class DogTests
         AsynchronousSceneLoader.Instance.StartCoroutine(Scenes.Results.ShowModalAndCountStars());
         TestGame.Run(3.5f);
 
-        Assert.Matches("Star Count: 0 / 2(.|\n)*sound count(.|\n)*Star Count: 1 / 2(.|\n)*Star Count: 2 / 2", TestGame.Log.ToString());
+        Assert.Matches("Star Count: 0 / 2(.|\n)*sound count(.|\n)*particles Sparkle Burst\\(Clone\\) play(.|\n)*Star Count: 1 / 2(.|\n)*Star Count: 2 / 2", TestGame.Log.ToString());
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Assets.Scripts;
 using UnityEngine;
 using UnityEngine.PostProcessing;
@@ -40,7 +41,7 @@ public class LibraryTests
         Scenes.Stats.StarsCollected = 7;
         FileWriter.Save(Scenes.Stats);
 
-        var json = File.ReadAllText(Application.persistentDataPath + "/pompom_data");
+        var json = File.ReadAllText(Directory.GetFiles(Application.persistentDataPath).Single());
         Assert.StartsWith("{\"HalloweenMode\":false,\"TotalNumberOfStars\":0,\"StarsCollected\":7,\"HighScore\":300,", json);
         Assert.Contains("\"UnlockedDogs\":[\"spitz\",\"husky\"]", json);
         Assert.Contains(json, TestGame.Log.ToString());
@@ -109,6 +110,7 @@ public class LibraryTests
         var copy = Engine.Find("Sparkle Burst(Clone)");
 
         Assert.Equal(new Vector3(1, 2, 3), copy.transform.position);
+        Assert.True(copy.GetComponent<ParticleSystem>().isPlaying);
         TestGame.Run(2.4f);
         Assert.True(copy != null);
         TestGame.Run(0.2f);
