@@ -73,7 +73,8 @@ public static class Program
             case "platform": Application.platform = Enum.Parse<RuntimePlatform>(rest); break;
             case "click":
                 var button = Engine.Find(rest)?.GetComponent<Button>();
-                var clickable = button != null && button.enabled && button.interactable && button.gameObject.activeInHierarchy;
+                var clickable = button != null && button.enabled && button.interactable && button.gameObject.activeInHierarchy
+                    && button.GetComponentInParent<Canvas>().enabled;
                 Engine.Log(clickable ? "click " + rest : $"click {rest}: nothing to click");
                 if (clickable) button.onClick.Invoke();
                 break;

@@ -354,11 +354,14 @@ public static class Scenes
             m.Item2 = Obj("Level 2 Scenery", new Vector3(40, -5, 20)).transform;
             m.Item3 = Obj("Level 3 Scenery", new Vector3(80, -5, 20)).transform;
         });
-        camera.Add<LerpOnClick>(l =>
+        var titleCamera = Obj("Title Camera", new Vector3(0, 10, -10)).Add<Camera>();
+        var titleCanvas = Obj("Title Canvas", Vector3.zero).Add<Canvas>();
+        ButtonOf("Title", titleCanvas.transform, 400, null);
+        titleCamera.gameObject.Add<LerpOnClick>(l =>
         {
             l.NewCameraPosition = new Vector3(0, 0, -10);
-            l.Camera = camera.GetComponent<Camera>();
-            l.Canvas = canvas;
+            l.Camera = titleCamera;
+            l.Canvas = titleCanvas;
             l.ShowStarScript = showstar;
         });
         Obj("Spotlight", new Vector3(0, 5, 0)).Add<Light>(l => l.intensity = 0.5f).gameObject.Add<LightChanger>(l => l.RotorMenu = rotor);

@@ -52,6 +52,7 @@ public class Showstar : MonoBehaviour
 
     private void ShowStars(object sender, System.EventArgs eventArgs)
     {
+        if (!enabled) return;
         SetLevelInfoFromStats(FindLevel(_rotorMenu.MenuItems.Current));
     }
 

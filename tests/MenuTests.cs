@@ -25,14 +25,18 @@ public class MenuTests
     [Fact]
     public void DraggingTheMenuTurnsTheRingToTheNextItemAndTheClickShowsItsLevelStar()
     {
-        TestGame.Play("Store", 4, Drag(0.5f, 960, 1100));
+        var log = TestGame.Play("Store", 4, "0.5 mouse 960 540\n0.6 mousedown\n0.7 mouse 1100 540\n2.5 mouseup\n3.8 click Title\n3.9 click Husky Button");
 
         Assert.Equal(("Menu Item 2", "IdleMenuState"), (Menu.MenuItems.Current.name, Menu.RotorMenuStates.GetType().Name));
         Assert.Equal((true, false), (Engine.Find("Menu Item 2").activeSelf, Engine.Find("Menu Item 1").activeSelf));
         Assert.Equal((true, false), (Engine.Find("Level 2 Scenery").activeSelf, Engine.Find("Level 1 Scenery").activeSelf));
-        Assert.False(TestGame.Get<Canvas>("Store Canvas").enabled);
+        Assert.False(TestGame.Get<Canvas>("Title Canvas").enabled);
         Assert.True(TestGame.Get<Text>("Level Info").enabled);
+        Assert.True(log.IndexOf("Text of Level Info on") > log.IndexOf("Canvas of Title Canvas off"));
         Assert.Equal((true, false), (Engine.Find("Transparent Star").activeSelf, Engine.Find("Sparkling Star").activeSelf));
+        Assert.Equal(new Vector3(40, 0, -10), Camera.main.transform.position);
+        Assert.Contains("click Title: nothing to click\n", log);
+        Assert.Contains("click Husky Button\n", log);
     }
 
     [Fact]
