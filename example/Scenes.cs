@@ -471,7 +471,7 @@ public static class Scenes
         var wheel = wheelObject.Add<PrizeWheel>(w =>
         {
             w.StartingRotationSpeed = 1500f;
-            w.DeaccelarationFactor = 1f;
+            w.DeaccelarationFactor = 5f;
             w.SpeedToStopEntirely = 60f;
             w.Diameter = 2f;
             w.RollAudioSource = Sound(wheelObject, "wheel roll", 0.5f);

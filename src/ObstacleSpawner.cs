@@ -43,7 +43,7 @@ public class ObstacleSpawner : RangeSpawner
         if (_obstacleQueue.Count == 0) return;
         
         var instance = PoolManager.SpawnObject(GetCurrent.ObstaclePrefab);
-        var newXPosition = SpawnXPosition + Random.Range(GetCurrent.DistanceBetween.minValue, GetCurrent.DistanceBetween.maxValue);
+        var newXPosition = SpawnXPosition + Random.Range(DistanceBetween.minValue, DistanceBetween.maxValue);
         instance.transform.position = new Vector3(newXPosition, GetCurrent.StartYPosition ,instance.transform.position.z);
         // Integer range 1..9, so a star spawns on 6 to 9, four chances in nine.
         if (Random.Range(1,10) > 5)

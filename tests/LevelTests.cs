@@ -115,17 +115,21 @@ public class LevelTests
     [Fact]
     public void ObstacleSpacingShrinksWithDistanceDownToAFifth()
     {
-        TestGame.Load("ProcGen Level");
-        var dog = Engine.Find("Dog").transform;
+        TestGame.Load("ProcGen Level", () => Scenes.Obstacles.Obstacles.ForEach(o => o.ObstaclePrefab.GetComponent<BoxCollider>().isTrigger = true));
+        TestGame.Run(10);
+        Scenes.Obstacles.SetNext("Crate");
+        float[] Gaps(float x)
+        {
+            Engine.Find("Dog").transform.position = new Vector3(x, 0.5f, 0);
+            Scenes.Obstacles.SpawnXPosition = x;
+            TestGame.Run(0.25f);
+            var spawned = GameObject.FindGameObjectsWithTag("Obstacle").Select(o => o.transform.position.x).Where(p => p > x).OrderBy(p => p).ToArray();
+            return spawned.Skip(1).Select((p, i) => p - spawned[i]).ToArray();
+        }
 
-        dog.position = new Vector3(300, 0.5f, 0);
-        TestGame.Run(1 / 60f);
-        Assert.Equal(3.5f, Scenes.Obstacles.DistanceBetween.minValue, 3);
-        Assert.Equal(10.5f, Scenes.Obstacles.DistanceBetween.maxValue, 3);
-
-        dog.position = new Vector3(900, 0.5f, 0);
-        TestGame.Run(1 / 60f);
-        Assert.Equal(1f, Scenes.Obstacles.DistanceBetween.minValue, 3);
-        Assert.Equal(3f, Scenes.Obstacles.DistanceBetween.maxValue, 3);
+        Assert.All(Gaps(300), gap => Assert.InRange(gap, 3.5f, 10.5f));
+        var gaps = Gaps(900);
+        Assert.True(gaps.Length > 4);
+        Assert.All(gaps, gap => Assert.InRange(gap, 1f, 3f));
     }
 }
