@@ -18,7 +18,7 @@ public class AudioEventSpawner : ScriptableObject
         audioPlayer.outputAudioMixerGroup = Mixer.FindMatchingGroups("Reward pickup")[0];
         audioPlayer.clip = audioEvent.clips[Random.Range(0, audioEvent.clips.Length)];
 
-        audioEvent.Play();
+        audioPlayer.Play();
         while (audioPlayer.isPlaying)
         {
             yield return null;

@@ -15,6 +15,8 @@ public class GameManager : MonoBehaviour {
 
     public UnityEvent OnRecordBroken;
     public UnityEvent OnRecordAboutToBeBroken;
+    private bool _recordBroken;
+    private bool _recordAboutToBeBroken;
 
     /// <summary>
     /// Resets the run and restores normal time before any scene-load handler fires.
@@ -34,16 +36,23 @@ public class GameManager : MonoBehaviour {
     {
         LevelStats.MetersRun = (int)Player.transform.position.x;
 
-        // Each event fires at most once, because its listeners are removed straight after
-        // invoking.
+        // Each event fires at most once: the flags also hold back listeners set in the inspector,
+        // which RemoveAllListeners leaves in place.
         if (LevelStats.MetersRun > LevelStats.HighScore) {
-            OnRecordBroken.Invoke();
+            if (!_recordBroken) OnRecordBroken.Invoke();
+            _recordBroken = true;
             OnRecordBroken.RemoveAllListeners();
         }
         else if (LevelStats.MetersRun + 20 > LevelStats.HighScore) {
-            OnRecordAboutToBeBroken.Invoke();
+            if (!_recordAboutToBeBroken) OnRecordAboutToBeBroken.Invoke();
+            _recordAboutToBeBroken = true;
             OnRecordAboutToBeBroken.RemoveAllListeners();
         }
+    }
+
+    public void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= SceneManager_sceneLoaded;
     }
 
     void SceneManager_sceneLoaded(Scene arg0, LoadSceneMode arg1)

@@ -40,5 +40,6 @@ public class LevelResults : ScriptableObject {
                 Vector3.back * Mathf.Abs(Camera.main.transform.position.z));
             yield return waitObject;
         }
+        Destroy(audioPlayer.gameObject);
     }
 }

@@ -10,7 +10,7 @@ public class TouchInput : PointingInputBase
         if (Input.touchCount == 0)
             return false;
 
-        Vector3 p = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector3 p = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
         var touchPos = new Vector2(p.x, p.y);
 
         return base._collider2D == Physics2D.OverlapPoint(touchPos);

@@ -64,9 +64,10 @@ public class UnlockController : MonoBehaviour
             NewDogUnlockedText.anchoredPosition = moveValue.CurrentValue;
         }, tetet => 
         {
-            // The outer tween's per-frame callback starts the "RampUp" tween every frame.
+            // The "RampUp" tween starts on the last frame of the 1.5-second "Test" tween.
             Spotlight.gameObject.Tween("Test", 0, 21, 1.5f, TweenScaleFunctions.CubicEaseIn, g =>
             {
+                if (g.CurrentValue < 21) return;
                 Spotlight.gameObject.Tween("RampUp", 0, 21, 0.5f, TweenScaleFunctions.CubicEaseIn, t =>
                 {
                     if (Player.GetComponent<Spine.Unity.SkeletonAnimation>().enabled)

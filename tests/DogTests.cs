@@ -29,7 +29,13 @@ public class DogTests
         Assert.Equal("jump", Dog.skeletonAnimation.AnimationName);
 
         Input.Set("Jump", false);
-        TestGame.Run(1.5f);
+        for (var i = 0; i < 120 && landings == 0; i++)
+        {
+            Engine.Frame();
+        }
+        TestGame.Run(0.25f);
+        Assert.False(Dog.landingAudioSource.isPlaying);
+        TestGame.Run(1);
         Assert.True(Dog.controller.isGrounded);
         Assert.Equal("run", Dog.skeletonAnimation.AnimationName);
         Assert.Equal((1, 1, 1), (jumps, landings, landingEnds));

@@ -36,6 +36,11 @@ public class SceneFlowTests
         TestGame.Run(1);
 
         Assert.InRange(TestGame.Get<RectTransform>("Star Counter").anchoredPosition.y, 299f, 301f);
+
+        SceneManager.LoadScene("ProcGen Level");
+        TestGame.Run(1);
+        Assert.InRange(TestGame.Get<RectTransform>("Star Counter").anchoredPosition.y, 299f, 301f);
+        Assert.DoesNotContain("error", TestGame.Log.ToString());
     }
 
     [Theory]

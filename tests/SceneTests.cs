@@ -81,6 +81,13 @@ public class SceneTests
         SoundPlayHelper.PlaySound(source);
         Assert.True(source.isPlaying);
         Assert.InRange(source.pitch, 0.8f, 1.2f);
+
+        AsynchronousSceneLoader.Instance.StartCoroutine(Scenes.AudioSpawner.Play(Scenes.StarCountEvent));
+        var spawned = TestGame.Get<AudioSource>("Collapse audio");
+        Assert.True(spawned.isPlaying);
+        Assert.Contains(spawned.clip, Scenes.StarCountEvent.clips);
+        TestGame.Run(0.4f);
+        Assert.Null(Engine.Find("Collapse audio"));
     }
 
     [Fact]

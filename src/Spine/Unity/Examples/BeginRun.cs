@@ -75,6 +75,8 @@ namespace Spine.Unity.Examples
             {
                 basicPlatformController.skeletonAnimation.AnimationName = basicPlatformController.landingAnimation;
                 basicPlatformController.landingStopTime = Time.time + basicPlatformController.forceCrouchDuration;
+                basicPlatformController.landingAudioSource.Play();
+                basicPlatformController.OnLandingStart.Invoke();
                 return new LandingState();
             }
             // A jump ends on timeout, on button release, or once the character starts descending.
@@ -113,6 +115,7 @@ namespace Spine.Unity.Examples
                 }
                 basicPlatformController.skeletonAnimation.AnimationName = basicPlatformController.landingAnimation;
                 basicPlatformController.landingStopTime = Time.time + basicPlatformController.forceCrouchDuration;
+                basicPlatformController.landingAudioSource.Play();
                 basicPlatformController.OnLandingStart.Invoke();
                 return new LandingState();
             }
@@ -125,7 +128,6 @@ namespace Spine.Unity.Examples
     {
         public IControllerState Execute(BasicPlatformerController basicPlatformController, float dt)
         {
-            basicPlatformController.landingAudioSource.Play();
             // A jump on this tick returns before the counter reset, so that count carries on.
             if (Input.GetButtonDown(basicPlatformController.JumpButton))
             {
