@@ -49,9 +49,9 @@ public class UnlockController : MonoBehaviour
     {
         // Title slides from y 500 down to 250, then the spotlight widens from 0 to 21 degrees,
         // then the unlock text rises 400 units into place.
-        var endPos = new Vector3(150, 500, 0);
-        var startPos = new Vector3(150, 250, 0);
-        NewDogUnlockedText.anchoredPosition = endPos;
+        var startPos = new Vector3(150, 500, 0);
+        var endPos = new Vector3(150, 250, 0);
+        NewDogUnlockedText.anchoredPosition = startPos;
 
         var startT =  UnlockText.position - new Vector3(0, 400, 0);
         var endT = UnlockText.position + new Vector3(0, 0, 0);
@@ -59,10 +59,10 @@ public class UnlockController : MonoBehaviour
         UnlockText.position = startT;
         Spotlight.spotAngle = 0f;
 
-        NewDogUnlockedText.gameObject.Tween("MoveIntoScreen", endPos, startPos, 0.5f, TweenScaleFunctions.Linear, moveValue =>
+        NewDogUnlockedText.gameObject.Tween("MoveIntoScreen", startPos, endPos, 0.5f, TweenScaleFunctions.Linear, moveValue =>
         {
             NewDogUnlockedText.anchoredPosition = moveValue.CurrentValue;
-        }, tetet => 
+        }, titleMoved => 
         {
             // The "RampUp" tween starts on the last frame of the 1.5-second "Test" tween.
             Spotlight.gameObject.Tween("Test", 0, 21, 1.5f, TweenScaleFunctions.CubicEaseIn, g =>
@@ -91,7 +91,7 @@ public class UnlockController : MonoBehaviour
                     });
                 });
 
-            }, asda => {
+            }, spotlightOpened => {
                 // The dog animation starts when the outer spotlight tween completes.
                 Player.GetComponent<Spine.Unity.SkeletonAnimation>().enabled = true;
             });
