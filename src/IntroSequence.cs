@@ -48,12 +48,12 @@ public class IntroSequence : MonoBehaviour
         if (!PomText1.activeSelf)
         {
             PomText1.SetActive(true);
-            PlayerBarkAudio();
+            PlayBarkAudio();
         }
         else if (!PomText2.activeSelf)
         {
             PomText2.SetActive(true);
-            PlayerBarkAudio();
+            PlayBarkAudio();
         }
         else
         {
@@ -61,7 +61,7 @@ public class IntroSequence : MonoBehaviour
         }
     }
 
-    private void PlayerBarkAudio()
+    private void PlayBarkAudio()
     {
         BarkAudioSource.Stop();
         // Pitch is randomised between 0.8 and 1.2 so repeated barks sound different.
