@@ -14,7 +14,6 @@ public class SpawnParticle : ScriptableObject
     public IEnumerator SpawnParticleSystem(Vector3 position)
     {
         var particleSystem = Instantiate(ParticleSystem, position, Quaternion.identity);
-        var waitObject = new WaitForSeconds((0.25f));
         Destroy(particleSystem.gameObject, particleSystem.main.duration * 5);
 
         yield return null;
